@@ -53,4 +53,10 @@ public class GameTitleManager : MonoBehaviour {
 	public void GameModeMenuBoardOpen(){
 		GameModeMenuBoardGroup.gameObject.SetActive(true);
 	}
+
+	//ゲームモードを選んでゲーム開始
+	public void GameModeSelect(string mode){
+		GameMode = mode;
+		Application.LoadLevel("Main");
+	}
 }
