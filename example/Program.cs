@@ -28,7 +28,14 @@ public static class Program {
 	}
 
 	public static void Command(string line){
-		string[] w = line.Trim().Split(' ');
+		try {
+			Run(line.Trim().Split(' '));
+		} catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException) {
+			Console.WriteLine(e.Message);
+		}
+	}
+
+	static void Run(string[] w){
 		switch (w[0]) {
 		case "tap":
 			Engine.Tap(Number(w[1]), Number(w[2]));
@@ -55,7 +62,9 @@ public static class Program {
 	static float Number(string text){ return float.Parse(text, CultureInfo.InvariantCulture); }
 
 	// A UI button's target: found even while inactive.
-	static GameObject Find(string name){ return Engine.Objects.First(o => o.name == name); }
+	static GameObject Find(string name){
+		return Engine.Objects.FirstOrDefault(o => o.name == name) ?? throw new ArgumentException("no object named " + name);
+	}
 
 	// What the screen shows: the scene, active objects at their screen points, and their texts.
 	static void Show(){

@@ -41,7 +41,7 @@ public static class SocialConnector {
 }
 
 public class iMobileAdsManager : MonoBehaviour {
-	public void SomeAction(bool show){ Debug.Log("[Ads] banner " + (show ? "shown" : "hidden")); }
+	public void SomeAction(bool show){ Debug.Log("[Ads] SomeAction(" + show + ") on " + gameObject.name); }
 	public void ShowContiuneAds(){ Debug.Log("[Ads] continue ad"); }
 }
 
