@@ -24,7 +24,6 @@ public static class Program {
 		Engine.Scenes["Main"] = MainScene;
 		Engine.Scenes["Result"] = ResultScene;
 		Engine.Load("Title");
-		Engine.Frame();
 	}
 
 	public static void Command(string line){

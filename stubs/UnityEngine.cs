@@ -368,7 +368,7 @@ namespace UnityEngine {
 		public static IEnumerable<GameObject> Active(){ return Objects.Where(o => o.activeInHierarchy).ToArray(); }
 		internal static IEnumerable<Collider> Colliders(){ return Active().SelectMany(o => o.components.OfType<Collider>()); }
 
-		// Builds the named scene; Awake runs once the whole scene is built.
+		// Builds the named scene; Awake runs once the whole scene is built, then Start.
 		public static void Load(string name){
 			foreach (GameObject o in Objects.ToArray()) Kill(o);
 			Objects.Clear(); invokes.Clear(); routines.Clear(); doomed.Clear(); loads.Clear(); touching.Clear();
@@ -377,6 +377,7 @@ namespace UnityEngine {
 			Scenes[name]();
 			building = false;
 			foreach (GameObject o in Objects.ToArray()) Wake(o);
+			StartAll();
 		}
 
 		// Takes an object and its children out of the scene: a prefab is never updated or found.
@@ -396,9 +397,7 @@ namespace UnityEngine {
 		public static void Frame(){
 			Time.deltaTime = FrameStep * Time.timeScale;
 			Time.time += Time.deltaTime;
-			foreach (MonoBehaviour b in Behaviours().Where(b => !b.started)) {
-				if (Live(b)) { b.started = true; b.Call("Start"); }
-			}
+			StartAll();
 			Touch();
 			foreach (MonoBehaviour b in Behaviours().Where(b => b.started)) {
 				if (Live(b)) b.Call("Update");
@@ -418,6 +417,12 @@ namespace UnityEngine {
 			}
 			AsyncOperation load = loads.Find(l => l.allowSceneActivation);
 			if (load != null) Load(load.scene);
+		}
+
+		static void StartAll(){
+			foreach (MonoBehaviour b in Behaviours().Where(b => !b.started)) {
+				if (Live(b)) { b.started = true; b.Call("Start"); }
+			}
 		}
 
 		static MonoBehaviour[] Behaviours(){ return Active().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray(); }
