@@ -179,7 +179,7 @@ public class JobTests {
 		Game.Stage = 4;
 		Game.GameOverExec();
 		Assert.Equal(3, ScorePlayerPrefs.LoadThisScoreFloor());
-		Game.Stage = 2;
+		Game.Stage = 1;
 		Game.GameOverExec();
 		Assert.Equal(1, ScorePlayerPrefs.LoadThisScoreFloor());
 	}
@@ -209,6 +209,7 @@ public class JobTests {
 		Assert.Equal("CONGRATULATIONS", Text("TextDisplayCanvasText"));
 		Assert.Equal(1, ScorePlayerPrefs.LoadThisGameClear());
 		Assert.Equal(3, ScorePlayerPrefs.LoadThisScoreFloor());
+		Assert.Equal(3, ScorePlayerPrefs.LoadHighScoreFloor());
 		Assert.Equal(1, Count("[PlayGames] ReportScore " + (long)(ScorePlayerPrefs.LoadThisScoreTime() * 1000) + " "));
 		Run("wait 2.5");
 		Assert.Equal("Result", Engine.Scene);
