@@ -136,7 +136,8 @@ public static class Program {
 		gameManagerObj.AddComponent<iMobileAdsManager>();
 
 		GameObject switchStage = Make("SwitchStageCanvas", "SwitchStageCanvas");
-		switchStage.AddComponent<SwitchStage>().stageText = Text<Text>(switchStage);
+		switchStage.AddComponent<SwitchStage>();
+		switchStage.AddComponent<TextDisplay>().displayText = Text<Text>(switchStage);
 		GameObject textDisplay = Make("TextDisplayCanvas", "TextDisplayCanvas");
 		textDisplay.AddComponent<TextDisplay>().displayText = Text<Text>(textDisplay);
 		Make("GameContiueBoardGroup", "GameContiueBoardGroup");
