@@ -17,6 +17,7 @@ public class JobTests {
 		PlayerPrefs.path = Path.GetTempFileName();
 		SpecialBoardUtility.SpecialCodeOnFlag = false;
 		UnityAdsManager.IsShowRewardAds = false;
+		AndroidVersionCheck.VersionName = "1.0.0";
 		Time.timeScale = 1;
 		GameManager.checkVersionURL = "http://localhost:9/";
 		Program.Start();
@@ -28,7 +29,10 @@ public class JobTests {
 	static GameManager Game { get { return GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>(); } }
 	static GameObject Player { get { return GameObject.FindGameObjectWithTag("Player"); } }
 	static bool Shown(string name){ return Engine.Active().Any(o => o.name == name); }
-	static string Text(string name){ return Engine.Objects.First(o => o.name == name).GetComponent<UnityEngine.UI.Text>().text; }
+	static string Text(string name){
+		GameObject o = Engine.Objects.First(x => x.name == name);
+		return o.GetComponent<UnityEngine.UI.Text>()?.text ?? o.GetComponent<UnityEngine.UI.InputField>().text;
+	}
 	void Trap(){ Run("tap 240 680", "wait 3"); }
 
 	[Fact]
@@ -36,7 +40,9 @@ public class JobTests {
 		Assert.Equal(1, Count("[Sound] TitleSound_"));
 		Assert.Equal(1, Count("[Ads] SomeAction(True) on GameTitleManager"));
 		Assert.Equal(1, Count("[PlayGames] Authenticate"));
-		Assert.Equal("1.0.0", GameTitleManager.version);
+		AndroidVersionCheck.VersionName = "2.3.4";
+		Engine.Load("Title");
+		Assert.Equal("2.3.4", GameTitleManager.version);
 	}
 
 	[Fact]
@@ -82,7 +88,7 @@ public class JobTests {
 	[Fact]
 	public void SpecialCodeGivesOneMoreLifeNextGame(){
 		Run("press SpecialBoard SpecialBoardOpen", "type SpecialBoardText DemonsTower", "press SpecialBoard OnGetButton");
-		Assert.Equal("Success!! Life+1", Engine.Objects.First(o => o.name == "SpecialBoardText").GetComponent<UnityEngine.UI.InputField>().text);
+		Assert.Equal("Success!! Life+1", Text("SpecialBoardText"));
 		Run("press SpecialBoard SpecialBoardClose");
 		Assert.False(Shown("SpecialBoard"));
 		Play();
@@ -93,7 +99,7 @@ public class JobTests {
 	public void WrongOrEmptySpecialCodeAsksAgain(){
 		foreach (string typed in new[] { "type SpecialBoardText demonstower", "type SpecialBoardText" }) {
 			Run("press SpecialBoard SpecialBoardOpen", typed, "press SpecialBoard OnGetButton");
-			Assert.Equal("Please try again code", Engine.Objects.First(o => o.name == "SpecialBoardText").GetComponent<UnityEngine.UI.InputField>().text);
+			Assert.Equal("Please try again code", Text("SpecialBoardText"));
 		}
 		Play();
 		Assert.Equal(3, Game.getPlayerLife());
