@@ -68,15 +68,14 @@ public class BundleVersionCheck : MonoBehaviour {
     }
 
     /// <summary>
-    /// Expects a quoted three-part version, and the parts are joined rather than weighted:
-    /// "\"1.2.3\"" splits to "", "1", "2", "3", "" and yields 123.
+    /// Expects a quoted three-part version, and weights the parts so that each counts below the one before:
+    /// "\"1.2.3\"" splits to "", "1", "2", "3", "" and yields 1002003.
     /// </summary>
     private int ConvertCompareInteger(string bundleVersion){
         char[] delimiterChars = { '\"', '.' };	//StringのSplit用の区切り文字を用意
         string[] words = bundleVersion.Split(delimiterChars);
 
-        string convertedStr = words[1] + words[2] + words[3];
-        return int.Parse(convertedStr);
+        return int.Parse(words[1]) * 1000000 + int.Parse(words[2]) * 1000 + int.Parse(words[3]);
     }
 
     private IEnumerator CheckAppVersion(System.Action<string> errorCallback, System.Action<bool> checkedCallback)

@@ -394,9 +394,7 @@ public class GameManager : MonoBehaviour {
 
 	//AndroidのEscキー(戻るキー)が押されたときの処理
 	private void _checkAndroidEscapeButtton(){
-		// GetKey is true on every frame the key is held, so ShowContiuneAds runs each frame until
-		// the key is released.
-		if (Application.platform == RuntimePlatform.Android && Input.GetKey (KeyCode.Escape)) {
+		if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown (KeyCode.Escape)) {
 			ShowContiuneAds();
 		}
 	}

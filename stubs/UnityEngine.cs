@@ -272,7 +272,8 @@ namespace UnityEngine {
 		internal static KeyCode key;
 		public static Vector3 mousePosition { get; internal set; }
 		public static bool GetMouseButtonDown(int button){ return mouseDown && button == 0; }
-		public static bool GetKey(KeyCode code){ return key == code; }
+		// A key is pressed for one frame, so it is down on that frame alone.
+		public static bool GetKeyDown(KeyCode code){ return key == code; }
 	}
 
 	public enum RuntimePlatform { Android }

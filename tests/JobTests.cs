@@ -74,6 +74,8 @@ public class JobTests {
 		var check = new BundleVersionCheck();
 		Assert.True(check.CheckLatestVersion("\"1.1.0\""));
 		Assert.False(check.CheckLatestVersion("\"1.0.0\""));
+		AndroidVersionCheck.VersionName = "2.0.0";
+		Assert.False(check.CheckLatestVersion("\"1.10.0\""));
 	}
 
 	[Fact]
