@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class GameManager : MonoBehaviour {
 
-	private const string FAILEDR_TEXT = "FAILED...";
+	private const string FAILED_TEXT = "FAILED...";
 	private const string GAME_OVER_TEXT = "GAME OVER";
 	private const string GAME_CLEAR_TEXT = "CONGRATULATIONS";
 	private const string RECOVER_LIFE_TEXT = "LIFE +1";
@@ -54,7 +54,7 @@ public class GameManager : MonoBehaviour {
 	public static bool PauseFlag;
 	private AsyncOperation result_AsyncOpe;
 
-	private GameObject GameContiueBoardGroup;
+	private GameObject GameContinueBoardGroup;
 	
 	/// <summary>
 	/// FindGameObjectWithTag only finds active objects, so each canvas is looked up and cached
@@ -69,8 +69,8 @@ public class GameManager : MonoBehaviour {
 		TextDisplayGroup.gameObject.SetActive (false);
 
 		//コンティニュー
-		GameContiueBoardGroup = GameObject.FindGameObjectWithTag("GameContiueBoardGroup");
-		GameContiueBoardGroup.gameObject.SetActive (false);
+		GameContinueBoardGroup = GameObject.FindGameObjectWithTag("GameContiueBoardGroup");
+		GameContinueBoardGroup.gameObject.SetActive (false);
 	}
 
 	// Use this for initialization
@@ -103,7 +103,7 @@ public class GameManager : MonoBehaviour {
 			countUpTimer ();
 		}
 
-		_checkAndroidEscapeButtton ();
+		_checkAndroidEscapeButton ();
 	}
 
 	public int getStage(){
@@ -244,7 +244,7 @@ public class GameManager : MonoBehaviour {
 		if(checkGameOver()){
 			GameOverExec();
 		} else {
-			DisplayText(FAILEDR_TEXT);
+			DisplayText(FAILED_TEXT);
 			Invoke("RespawnPlayerExec", RespawnTime);
 		}
 	}
@@ -275,7 +275,7 @@ public class GameManager : MonoBehaviour {
 		ScorePlayerPrefs.SaveScore (getTimer (), score_stage, false);
 
 		//コンティニュー
-		GameContiueBoardGroup.SetActive(true);
+		GameContinueBoardGroup.SetActive(true);
 
 		//コンティニュー広告表示
 		Invoke("ShowContiuneAds", 1.0f);
@@ -284,7 +284,7 @@ public class GameManager : MonoBehaviour {
 	//コンティニューで諦めた時
 	public void GameOverForGiveUpExec(){
 		//コンティニュー
-		GameContiueBoardGroup.SetActive(false);
+		GameContinueBoardGroup.SetActive(false);
 		
 		//ゲームオーバー文言表示
 		DisplayText(GAME_OVER_TEXT);
@@ -317,7 +317,7 @@ public class GameManager : MonoBehaviour {
 	/// </summary>
 	public void GameContiuneExec(){
 		//コンティニューボードを非表示に
-		GameContiueBoardGroup.SetActive(false);
+		GameContinueBoardGroup.SetActive(false);
 		//タイマーストップを解除
 		offTimerStopFlag();
 		addPlayerLife(PlayerContiuneLife);
@@ -326,7 +326,7 @@ public class GameManager : MonoBehaviour {
 
 	public void SceneLoadExecForResult(){
 		//コンティニューボードを非表示に
-		GameContiueBoardGroup.SetActive(false);
+		GameContinueBoardGroup.SetActive(false);
 		// Activates the Result scene preloaded in Start.
 		result_AsyncOpe.allowSceneActivation = true;
 	}
@@ -393,7 +393,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	//AndroidのEscキー(戻るキー)が押されたときの処理
-	private void _checkAndroidEscapeButtton(){
+	private void _checkAndroidEscapeButton(){
 		if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown (KeyCode.Escape)) {
 			ShowContiuneAds();
 		}
