@@ -4,10 +4,6 @@ using System.Collections;
 
 public class BundleVersionCheck : MonoBehaviour {
 
-	public BundleVersionCheck ()
-	{
-	}
-
     public void CheckAppVersionExec()
     {
         // Errors are only logged, and the update prompt opens only when the store version is
@@ -21,13 +17,8 @@ public class BundleVersionCheck : MonoBehaviour {
     /// <returns>The version.</returns>
     public string GetAppVersion()
     {
-        string bundleVer = "1.0.0";
-
         //unity(any)
-        AndroidVersionCheck cls1 = new AndroidVersionCheck();
-        bundleVer = cls1.GetAppVersionName_Android();
-
-        return bundleVer;
+        return new AndroidVersionCheck().GetAppVersionName_Android();
     }
        /// <summary>
        /// プラットフォーム
@@ -35,16 +26,12 @@ public class BundleVersionCheck : MonoBehaviour {
        /// <returns></returns>
     public string GetPlatForm()
     {
-        string platform = "GooglePlay";
-
         //unity(any)
-        platform = "GooglePlay";
-
-        return platform;
+        return "GooglePlay";
     }
 
 
-    public bool CheckLatestVersion(string storeVersion_in)
+    public bool CheckLatestVersion(string storeVersion)
     {
         // Quotes are added so Split leaves an empty first element and the version parts sit at
         // indexes 1 to 3, matching the quoted store text.
@@ -53,7 +40,7 @@ public class BundleVersionCheck : MonoBehaviour {
         int app_version = ConvertCompareInteger (app_version_string);
         Debug.Log("[CURRENT_APP_VER]:" + app_version);
 
-        int store_version = ConvertCompareInteger (storeVersion_in);
+        int store_version = ConvertCompareInteger (storeVersion);
         Debug.Log("[UPDATED_APP_VER]:" + store_version);
 
         // 比較する
@@ -110,7 +97,7 @@ public class BundleVersionCheck : MonoBehaviour {
     {
         if (text != null)
         {
-            Debug.Log(text.ToString());
+            Debug.Log(text);
         }
     }
 }
