@@ -145,9 +145,8 @@ public class GameManager : MonoBehaviour {
 		//効果音
 		SoundManager.PlayCoinGetSound();
 		//コインの取得条件で自機回復
-		int coin = getPlayerCoin();
 		// Passes the new total, so a life is gained on every RecoverCoinNum-th coin.
-		RecoverPlayerLife(coin);
+		RecoverPlayerLife(getPlayerCoin());
 		//GooglePlayAPI
 		GooglePlayGamesUtility.IncrementAchievementForCoin();
 

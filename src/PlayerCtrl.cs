@@ -94,7 +94,7 @@ public class PlayerCtrl : MonoBehaviour {
 					// PlayerPos is this clone's spawn point.
 					charaAnimation.SetAnimDown();
 					//ゲームマネージャにダウンを報告＆次の動作を指示
-					gameManager.gameObject.GetComponent<GameManager>().RespawnExec(PlayerPos);
+					gameManager.RespawnExec(PlayerPos);
 				}
 				break;
 			//Coinのメソッド
