@@ -18,7 +18,7 @@ public class ScorePlayerPrefs : MonoBehaviour {
 	/// equal or less time. With a best of 5 floors in 80 s, either 5 floors in 75 s or 6 floors in
 	/// 200 s replaces it.
 	/// </summary>
-	public static void SaveScore(float time, int Floor, bool flag){
+	public static void SaveScore(float time, int Floor, bool gameClear){
 		//スコア保存
 		SaveThisScore(time, Floor);
 
@@ -35,9 +35,8 @@ public class ScorePlayerPrefs : MonoBehaviour {
 		}
 
 		//リザルト判定
-		int FlagNum = flag ? 1 : 0;
 		// Read by the Result scene to choose the clear or game-over presentation.
-		SaveThisGameClear(FlagNum);
+		SaveThisGameClear(gameClear ? 1 : 0);
 	}
 
 	private static void SaveHighScore(float time, int Floor){

@@ -19,8 +19,7 @@ public class SocialShare : MonoBehaviour {
 
 	public void OnPushShare() {
 		// Fractions of a second are dropped, so 125.7 s shows as 00:02:05.
-		TimeSpan TimeSpan = new TimeSpan (0, 0, (int)timer);
-		string timerString = TimeSpan.ToString ();
+		string timerString = new TimeSpan (0, 0, (int)timer).ToString ();
 
 		//PlayStoreのURLをシェアする
 		string sendText = "GooglePlayで配信中の大人気フル3Dアクションゲーム「"
